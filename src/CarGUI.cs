@@ -12,7 +12,7 @@ public class CarGUI : MonoBehaviour
     public Text lapGUI;
     public Text messagesGUI;
     Sprite carIcon;
-    CarRaceControl carRaceControl;
+    CarRaceControl1 carRaceControl;
     CarRaceControl1 carRaceControl1;
     public bool multiplayer;
     float wrongWayTimer;
@@ -25,7 +25,7 @@ public class CarGUI : MonoBehaviour
         if(!multiplayer)
         carRaceControl1 = GetComponent<CarRaceControl1>();
         else
-            carRaceControl = GetComponent<CarRaceControl>();
+            carRaceControl = GetComponent<CarRaceControl1>();
     }
 
     void Update()
@@ -76,7 +76,7 @@ public class CarGUI : MonoBehaviour
 
             if (carRaceControl.waypointsPassed > 0 && carRaceControl.state != RaceState.FINISHED)
             {
-                if (carRaceControl1.WrongWay)
+                if (carRaceControl.WrongWay)
                 {
                     trigger = false;
                     wrongWayTimer += Time.deltaTime;
@@ -85,7 +85,7 @@ public class CarGUI : MonoBehaviour
                 {
                     StartCoroutine(blinking());
                 }
-                if (carRaceControl1.WrongWay == false)
+                if (carRaceControl.WrongWay == false)
                 {
                     if (trigger == false)
                     {

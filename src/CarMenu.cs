@@ -66,7 +66,7 @@ public class CarMenu : MonoBehaviour
 
 
 
-        if (PlayerPrefs.GetFloat("money") < carPrice[i - 1])
+        else
         {
             lessMoneyText.text = "Not Enough Money";
         }

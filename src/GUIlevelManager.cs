@@ -44,15 +44,12 @@ public class GUIlevelManager : MonoBehaviour {
         }
         Loading.SetActive(false);
         instance = this;
-        // The key is written before the HasKey check, so that branch always runs and
-        // unlockedLevels ends up as 1.
-        PlayerPrefs.SetInt("currentLevel" + levelIndx , 1);
+        // GameENd saves the furthest level won; a new player has none and unlocks only the first.
 
         if (PlayerPrefs.HasKey("currentLevel" + levelIndx))
         {
             unlockedLevels = PlayerPrefs.GetInt("currentLevel" + levelIndx);
             print(PlayerPrefs.GetInt("currentLevel" + levelIndx));
-            unlockedLevels = 1;
             selectLevel(unlockedLevels);
             print(PlayerPrefs.GetInt("currentLevel"));
         }

@@ -38,7 +38,7 @@ public class GameENd : MonoBehaviour
 		AdsManager = GameObject.FindGameObjectWithTag("Admob").GetComponent<GoogleMobileAdsDemoScript>();
 		levelNo = Application.loadedLevel - 3;
 		racetime = 0f;
-		playerScript = playerCar.transform.Find("E36 P" + PlayerPrefs.GetInt("PlayerCar")).GetComponent<CarRaceControl1>();
+		playerScript = playerCar.transform.Find("E36 P" + PlayerPrefs.GetInt("CarNo", 1)).GetComponent<CarRaceControl1>();
 	}
 
 	private void Update()
@@ -58,7 +58,7 @@ public class GameENd : MonoBehaviour
 		{
 			faiGame = true;
 		}
-		if (other.gameObject.name == "E36 P" + PlayerPrefs.GetInt("PlayerCar") && !faiGame && playerScript.raceOver)
+		if (other.gameObject.name == "E36 P" + PlayerPrefs.GetInt("CarNo", 1) && !faiGame && playerScript.raceOver)
 		{
 			RCC_MobileButtons.gameEnd = true;
 			AdsManager.ShowAdMobInterstitial();
@@ -94,7 +94,7 @@ public class GameENd : MonoBehaviour
 				GetComponent<BoxCollider>().enabled = false;
 			}
 		}
-		if (other.gameObject.name == "E36 P" + PlayerPrefs.GetInt("PlayerCar") && faiGame && playerScript.raceOver)
+		if (other.gameObject.name == "E36 P" + PlayerPrefs.GetInt("CarNo", 1) && faiGame && playerScript.raceOver)
 		{
 			lose.SetActive(true);
 			AdsManager.ShowAdMobInterstitial();
