@@ -112,8 +112,11 @@ public class CarRaceControl1 : MonoBehaviour, IComparable<CarRaceControl1>{
             if (other.state != RaceState.FINISHED) {
                 return -1;
             } else {
-                return (currentPosition < other.currentPosition) ? -1 : 1;
+                return currentPosition.CompareTo(other.currentPosition);
             }
+        }
+        if (other.state == RaceState.FINISHED) {
+            return 1;
         }
         if (distanceTraveled > other.distanceTraveled) {
             return -1;

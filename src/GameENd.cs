@@ -79,13 +79,13 @@ public class GameENd : MonoBehaviour
 				moneytext.text = "Got Money: $" + money.ToString("f0");
 				RCC_Settings.Instance.useAccelerometerForSteering = false;
 				RCC_Settings.Instance.useSteeringWheelForSteering = false;
-				// Levels 1 to 10 only raise currentLevel1; higher levels write currentLevel2 as
-				// the offset, so level 12 stores 2.
+				// Levels 1 to 10 only raise currentLevel1; higher levels only raise currentLevel2,
+				// stored as the offset, so level 12 stores 2.
 				if (levelNo > PlayerPrefs.GetInt("currentLevel1") && levelNo < 11)
 				{
 					PlayerPrefs.SetInt("currentLevel1", levelNo);
 				}
-				else if (levelNo > 10)
+				else if (levelNo > 10 && levelNo - 10 > PlayerPrefs.GetInt("currentLevel2"))
 				{
 					PlayerPrefs.SetInt("currentLevel2", levelNo - 10);
 				}

@@ -219,10 +219,11 @@ public class LevelControl : MonoBehaviour {
         // A new parent is placed at the old parent's pose and slotted in between, so the camera
         // rig keeps its place while its Animator runs the death animation.
         GameObject newParent = new GameObject("Camera Parent");
+        Transform grandParent = parent.transform.parent;
         parent.transform.parent = null;
         newParent.transform.position = parent.transform.position;
         newParent.transform.rotation = parent.transform.rotation;
-        newParent.transform.parent = parent.transform.parent;
+        newParent.transform.parent = grandParent;
         parent.transform.parent = newParent.transform;
         parent.GetComponent<Animator>().enabled = true;
     }

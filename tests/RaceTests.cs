@@ -137,6 +137,18 @@ public class RaceTests : GameTest
     }
 
     [Fact]
+    public void WinningAnEarlierLevelOfTheSecondGroupKeepsLaterOnesUnlocked()
+    {
+        PlayerPrefs.SetInt("currentLevel2", 5);
+        Scenes.Open(15);
+        player = Find("E36 P1");
+        Start();
+        Drive(player, 0, 7);
+        Assert.NotNull(Find("Win Dialog"));
+        Assert.Equal(5, PlayerPrefs.GetInt("currentLevel2"));
+    }
+
+    [Fact]
     public void PlayerBeatenToTheLineGetsTheLoseDialogAndNoMoney()
     {
         Race();
