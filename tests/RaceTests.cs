@@ -6,9 +6,9 @@ public class RaceTests : GameTest
 {
     GameObject player, opponent;
 
-    void Race(int carNo = 1)
+    void Race(int carNo = 1, int scene = 4)
     {
-        Scenes.Open(4);
+        Scenes.Open(scene);
         player = Find("E36 P" + carNo);
     }
 
@@ -140,8 +140,7 @@ public class RaceTests : GameTest
     public void WinningAnEarlierLevelOfTheSecondGroupKeepsLaterOnesUnlocked()
     {
         PlayerPrefs.SetInt("currentLevel2", 5);
-        Scenes.Open(15);
-        player = Find("E36 P1");
+        Race(scene: 15);
         Start();
         Drive(player, 0, 7);
         Assert.NotNull(Find("Win Dialog"));
