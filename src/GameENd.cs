@@ -31,7 +31,7 @@ public class GameENd : MonoBehaviour
 
 	public GoogleMobileAdsDemoScript AdsManager;
 
-	private bool faiGame;
+	private bool gameFailed;
 
 	private void Start()
 	{
@@ -52,28 +52,25 @@ public class GameENd : MonoBehaviour
 
 	private void OnTriggerEnter(Collider other)
 	{
-		// Once the rival crosses first, faiGame stays true, so the player's later crossing takes
+		// Once the rival crosses first, gameFailed stays true, so the player's later crossing takes
 		// the lose branch.
 		if (other.gameObject == Opponent && Opponent.GetComponent<CarRaceControl1>().raceOver)
 		{
-			faiGame = true;
+			gameFailed = true;
 		}
-		if (other.gameObject.name == "E36 P" + PlayerPrefs.GetInt("CarNo", 1) && !faiGame && playerScript.raceOver)
+		if (other.gameObject.name == "E36 P" + PlayerPrefs.GetInt("CarNo", 1) && !gameFailed && playerScript.raceOver)
 		{
 			RCC_MobileButtons.gameEnd = true;
 			AdsManager.ShowAdMobInterstitial();
 			if (RCC_MobileButtons.gameEnd)
 			{
-				GameObject[] array = mycollection;
-				foreach (GameObject gameObject in array)
+				foreach (GameObject item in mycollection)
 				{
-					gameObject.SetActive(false);
+					item.SetActive(false);
 				}
 				// Faster finishes pay more: a 100-second race pays 500, a 50-second one 1000.
 				money = 50000f / racetime;
-				float @float = PlayerPrefs.GetFloat("money");
-				float value = @float + money;
-				PlayerPrefs.SetFloat("money", value);
+				PlayerPrefs.SetFloat("money", PlayerPrefs.GetFloat("money") + money);
 				// Shows minutes and seconds, so 125 seconds reads "02:05".
 				racetimetext.text = "Race Time: " + ((int)racetime / 60).ToString("d2") + ":" + ((int)racetime % 60).ToString("d2");
 				moneytext.text = "Got Money: $" + money.ToString("f0");
@@ -94,17 +91,16 @@ public class GameENd : MonoBehaviour
 				GetComponent<BoxCollider>().enabled = false;
 			}
 		}
-		if (other.gameObject.name == "E36 P" + PlayerPrefs.GetInt("CarNo", 1) && faiGame && playerScript.raceOver)
+		if (other.gameObject.name == "E36 P" + PlayerPrefs.GetInt("CarNo", 1) && gameFailed && playerScript.raceOver)
 		{
 			lose.SetActive(true);
 			AdsManager.ShowAdMobInterstitial();
 			RCC_MobileButtons.gameEnd = true;
 			if (RCC_MobileButtons.gameEnd)
 			{
-				GameObject[] array2 = mycollection;
-				foreach (GameObject gameObject2 in array2)
+				foreach (GameObject item in mycollection)
 				{
-					gameObject2.SetActive(false);
+					item.SetActive(false);
 				}
 				print("fails");
 				raceTimefail.text = "Race Time: " + ((int)racetime / 60).ToString("d2") + ":" + ((int)racetime % 60).ToString("d2");
