@@ -179,7 +179,7 @@ public class LevelControl : MonoBehaviour {
             case GameStatus.Clear:
                 // The scene index minus one is stored as the level number, for example scene 5
                 // records level 4.
-                int newLvl = Application.loadedLevel - 1; ;
+                int newLvl = Application.loadedLevel - 1;
                 // currentLevel only ever increases, so replaying an earlier level never lowers the
                 // furthest cleared level.
                 if (PlayerPrefs.HasKey("currentLevel") == false) {
